@@ -189,7 +189,9 @@ public class Slot : MonoBehaviour
 
             // 마법바에서 MagicMpHp Component를 가진 GameObject의 magic.magicName과 
             // 선택된 아이템의 이름이 같다면 버튼을 활성화 한다.
-            if (magicBarComponent != null && item.itemName == magicBarComponent.magic.magicName && magicBarbutton != null)
+            // Only a magic the player owns is enabled, also when Start runs this for a book not bought.
+            if (magicBarComponent != null && item.itemName == magicBarComponent.magic.magicName && magicBarbutton != null
+                && info.magics.Contains(magicBarComponent.magic))
             {
                 magicBarbutton.interactable = true;
             }
