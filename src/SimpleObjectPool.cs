@@ -35,7 +35,8 @@ public class SimpleObjectPool : MonoBehaviour {
     public void ReturnObject(GameObject toReturn)
     {
         PooledObject pooledObject = toReturn.GetComponent<PooledObject>();
-        // Objects not made by this pool are destroyed instead of being pooled.
+        // Objects not made by this pool are detached and destroyed instead of being pooled, so a
+        // caller emptying its panel child by child still sees the count drop.
         if (pooledObject != null && pooledObject.pool == this)
         {
             toReturn.transform.SetParent(transform);
@@ -45,6 +46,7 @@ public class SimpleObjectPool : MonoBehaviour {
         else
         {
             Debug.LogWarning(toReturn.name + " was returned to a pool it wasn't spawned from! Destroying.");
+            toReturn.transform.SetParent(null);
             Destroy(toReturn);
         }
     }

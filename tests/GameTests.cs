@@ -309,7 +309,9 @@ public class GameTests
     public void PoolDestroysAnObjectItDidNotSpawn()
     {
         GameObject stranger = new GameObject("Stranger");
+        stranger.transform.SetParent(Find("Content").transform);
         Find("SlotPool").GetComponent<SimpleObjectPool>().ReturnObject(stranger);
+        Assert.Empty(Rows("Content"));
         Engine.Frame(0);
         Assert.True(stranger == null);
     }
