@@ -46,8 +46,8 @@ public class RedPotion : MonoBehaviour {
 
             // Integer Random.Range excludes its max, hence +1. With min 10 and max 20 the result
             // is 10 to 20 inclusive.
-            int a = Random.Range(min, max + 1);
-            PlayerInformation.instance.hp += a;
+            int recovery = Random.Range(min, max + 1);
+            PlayerInformation.instance.hp += recovery;
 
             // redPotion effect
             GameObject go = Instantiate(redPotionEffect, Player.instance.transform.position, Quaternion.identity);

@@ -48,9 +48,9 @@ public class TransformSlot : MonoBehaviour
 
         // Usable only when both the controller and the item are owned. Slot.BuyTransform adds
         // both.
-        bool aa = info.controllers.Contains(currentItem.controller) && info.transforms.Contains(currentItem);
-        print(item.itemName + " : " + aa);
-        transformButtonComponent.interactable = aa;
+        bool usable = info.controllers.Contains(currentItem.controller) && info.transforms.Contains(currentItem);
+        print(item.itemName + " : " + usable);
+        transformButtonComponent.interactable = usable;
     }
 
     void HandleClick()
