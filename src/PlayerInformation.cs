@@ -171,7 +171,7 @@ public class PlayerInformation : MonoBehaviour
         get
         {
             // Divides by hpMax, so hpMax must be non-zero for a meaningful fill.
-            return (float)hp / (float)hpMax;
+            return (float)hp / hpMax;
         }
     }
 

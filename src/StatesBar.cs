@@ -38,13 +38,13 @@ public class StatesBar : MonoBehaviour {
         if (playerInfo != null)
         {
             // 이미지의 출력 비율 Health Update
-            hpGage.fillAmount = (float)playerInfo.hp / (float)playerInfo.hpMax;
+            hpGage.fillAmount = (float)playerInfo.hp / playerInfo.hpMax;
 
             // Green Update 기획된 최대 출력시간 만큼 Green 지속 후 서서히 줄어드는 방식
             greenGage.fillAmount = playerInfo.fasterTimeRest / playerInfo.fasterTimeMax;
 
             //Mp Update
-            mpGage.fillAmount = (float)playerInfo.mp / (float)playerInfo.mpMax;
+            mpGage.fillAmount = (float)playerInfo.mp / playerInfo.mpMax;
 
             // Text로 표시되는 health 와 green 시간
             hpText.text = string.Empty + playerInfo.hp + " / " + playerInfo.hpMax;
